@@ -47,9 +47,9 @@ namespace ASP
 
         protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
         {
-            string productSql = "select * from DB_Shoppro where (proname='" + this.re.replace(this.keyname.Value) + "' or procode='" + this.re.replace(this.keyname.Value) + "') and languages=" + this.info.languages("") + "";
+            string productSql = "select * from DB_Shoppro where (proname='" + re.replace(this.keyname.Value) + "' or procode='" + re.replace(this.keyname.Value) + "') and languages=" + info.languages("") + "";
             System.Data.DataTable table = new System.Data.DataTable();
-            table = this.access.GreatDs(productSql).Tables[0];
+            table = access.GreatDs(productSql).Tables[0];
             if (table.Rows.Count > 0)
             {
                 foreach (DataRow row in table.Rows)
@@ -60,14 +60,14 @@ namespace ASP
                 this.procode.Text = table.Rows[0]["procode"].ToString();
                 string classSql = "select * from DB_Productclass where classid=" + table.Rows[0]["typeid"].ToString() + "";
                 System.Data.DataTable classTable = new System.Data.DataTable();
-                classTable = this.access.GreatDs(classSql).Tables[0];
+                classTable = access.GreatDs(classSql).Tables[0];
                 if (classTable.Rows.Count > 0)
                 {
                     this.typeid.Text = classTable.Rows[0]["classname"].ToString();
                 }
                 string brandSql = "select * from DB_Pinpai where pinpaiid=" + table.Rows[0]["propinpai"].ToString() + "";
                 System.Data.DataTable brandTable = new System.Data.DataTable();
-                brandTable = this.access.GreatDs(brandSql).Tables[0];
+                brandTable = access.GreatDs(brandSql).Tables[0];
                 if (brandTable.Rows.Count > 0)
                 {
                     this.propinpai.Text = brandTable.Rows[0]["pinpainame"].ToString();
@@ -76,7 +76,7 @@ namespace ASP
                 this.price.Items.Add(new ListItem("本店价 [" + table.Rows[0]["proprice1"].ToString() + "]", table.Rows[0]["proprice1"].ToString()));
                 string rankSql = "select DB_Memberank.rank,DB_Memberank.rankid,DB_Memberprice.price from DB_Memberank,DB_Memberprice where DB_Memberprice.rankid=DB_Memberank.rankid and DB_Memberprice.productid=" + table.Rows[0]["proid"].ToString() + "";
                 System.Data.DataTable rankTable = new System.Data.DataTable();
-                rankTable = this.access.GreatDs(rankSql).Tables[0];
+                rankTable = access.GreatDs(rankSql).Tables[0];
                 if (rankTable.Rows.Count > 0)
                 {
                     ListItemCollection items = this.price.Items;
@@ -92,7 +92,7 @@ namespace ASP
             long total = 0L;
             string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false";
             System.Data.DataTable table = new System.Data.DataTable();
-            table = this.access.GreatDs(sqlstr).Tables[0];
+            table = access.GreatDs(sqlstr).Tables[0];
             if (table.Rows.Count > 0)
             {
                 foreach (DataRow row in table.Rows)
@@ -102,7 +102,7 @@ namespace ASP
                 }
             }
             this.totalprice.Text = total.ToString();
-            this.GridView1.DataSource = this.access.GreatDs(sqlstr);
+            this.GridView1.DataSource = access.GreatDs(sqlstr);
             this.GridView1.DataBind();
             if ((base.Request.QueryString["cid"] != null) && (base.Request.QueryString["action"] != null))
             {
@@ -110,7 +110,7 @@ namespace ASP
                 if ((base.Request.QueryString["action"].ToString() == "del") && long.TryParse(base.Request.QueryString["cid"], out cartId))
                 {
                     string deleteSql = "delete from DB_Car where carid=" + cartId.ToString() + "";
-                    this.access.DoSql(deleteSql);
+                    access.DoSql(deleteSql);
                 }
                 base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
                 base.Response.End();
@@ -179,7 +179,7 @@ namespace ASP
                 string[] sqlParts = new string[] { "insert into DB_Car (productid,memberid,pronum,flag,price,types,sumprice,temp) values (", this.proid.SelectedValue, ",", memberid.ToString(), ",", this.pronum.Value, ",0,", unitPrice, 
                     ",0,", (Convert.ToSingle(this.pronum.Value) * Convert.ToSingle(unitPrice)).ToString(), ",0)" };
                 string sqlstr = string.Concat(sqlParts);
-                this.access.DoSql(sqlstr);
+                access.DoSql(sqlstr);
                 base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
                 base.Response.End();
             }
@@ -194,9 +194,9 @@ namespace ASP
                 TextBox contentBox = (TextBox)this.GridView1.Rows[i].FindControl("TextBox3");
                 if (box.Checked)
                 {
-                    string[] sqlParts = new string[] { "update DB_Car set pronum=", this.re.replace(numBox.Text), ",price=", this.re.replace(priceBox.Text), ",sumprice=", (Convert.ToSingle(this.re.replace(numBox.Text)) * Convert.ToSingle(this.re.replace(priceBox.Text))).ToString(), ",contents='", this.re.replace(contentBox.Text), "'  where carid=", this.GridView1.DataKeys[i].Value.ToString(), "" };
+                    string[] sqlParts = new string[] { "update DB_Car set pronum=", re.replace(numBox.Text), ",price=", re.replace(priceBox.Text), ",sumprice=", (Convert.ToSingle(re.replace(numBox.Text)) * Convert.ToSingle(re.replace(priceBox.Text))).ToString(), ",contents='", re.replace(contentBox.Text), "'  where carid=", this.GridView1.DataKeys[i].Value.ToString(), "" };
                     string sqlstr = string.Concat(sqlParts);
-                    this.access.DoSql(sqlstr);
+                    access.DoSql(sqlstr);
                 }
             }
             base.Response.Write("<script language=javascript>alert('更新成功!');window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
@@ -206,7 +206,7 @@ namespace ASP
         {
             string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false";
             System.Data.DataTable table = new System.Data.DataTable();
-            table = this.access.GreatDs(sqlstr).Tables[0];
+            table = access.GreatDs(sqlstr).Tables[0];
             if (table.Rows.Count > 0)
             {
                 foreach (DataRow row in table.Rows)

@@ -43,7 +43,7 @@ public partial class priretra_order_ordera :System.Web.UI.Page
     private void Bind()
     {
         //打印状态设定====================
-        string sql11 = "select top 1 * from DB_Shopconfig where shopid=1";
+        string sql11 = "select * from DB_Shopconfig where shopid=1";
         DataTable dt11 = new DataTable();
         dt11 = access.GreatDs(sql11).Tables[0];
         if (dt11.Rows.Count > 0)

@@ -58,11 +58,11 @@ namespace ASP
                 {
                     string[] orderParts = new string[] { "delete from DB_order where orderid=", orderId.ToString(), "" };
                     string sqlstr = string.Concat(orderParts);
-                    this.access.DoSql(sqlstr);
+                    access.DoSql(sqlstr);
 
                     string[] cartParts = new string[] { "delete from DB_Car where orderid=", orderId.ToString(), "" };
                     string sqlstrs = string.Concat(cartParts);
-                    this.access.DoSql(sqlstrs);
+                    access.DoSql(sqlstrs);
                 }
                 base.Response.Write("<script language='javascript'>window.location.href='order.aspx';</script>");
                 base.Response.End();
@@ -71,7 +71,7 @@ namespace ASP
 
         private void GridViewBind(string Sqlsort)
         {
-            string sqlstr = "select * from DB_order where languages=" + this.info.languages("") + " ";
+            string sqlstr = "select * from DB_order where languages=" + info.languages("") + " ";
             long memberId;
             if (long.TryParse(base.Request.QueryString["mid"], out memberId))
             {
@@ -95,7 +95,7 @@ namespace ASP
                 sqlstr = sqlstr + " and states=" + this.states.Value.ToString() + " ";
             }
             System.Data.DataTable table = new System.Data.DataTable();
-            table = this.access.GreatDs(sqlstr).Tables[0];
+            table = access.GreatDs(sqlstr).Tables[0];
             this.GridView1.DataSource = table.DefaultView;
             this.GridView1.DataBind();
             this.LblCurrentIndex.Text = "当前第 " + (this.GridView1.PageIndex + 1).ToString() + "页";
@@ -150,12 +150,12 @@ namespace ASP
                     {
                         e.Row.Cells[1].Width = 80;
                         string sqlstr = "select payauthor from DB_Pay where payid=" + e.Row.Cells[4].Text + "";
-                        System.Data.DataTable table = this.access.GreatDs(sqlstr).Tables[0];
+                        System.Data.DataTable table = access.GreatDs(sqlstr).Tables[0];
                         if (table.Rows.Count > 0)
                         {
                             e.Row.Cells[4].Text = table.Rows[0][0].ToString();
                         }
-                        e.Row.Cells[5].Text = this.info.info1("", "shophuobi") + e.Row.Cells[5].Text + " 元";
+                        e.Row.Cells[5].Text = info.info1("", "shophuobi") + e.Row.Cells[5].Text + " 元";
                         if (e.Row.Cells[7].Text.ToString() == "0")
                         {
                             e.Row.Cells[7].Text = "订单未受理";
@@ -186,7 +186,7 @@ namespace ASP
         protected void GridView1_Sorting(object sender, GridViewSortEventArgs e)
         {
             string sql = "";
-            sql = "select * from DB_order where languages=" + this.info.languages("") + " ";
+            sql = "select * from DB_order where languages=" + info.languages("") + " ";
             if (base.Request.QueryString["mid"] != null)
             {
                 sql = sql + " and memberid=" + base.Request.QueryString["mid"] + " and flag=1 ";
@@ -228,15 +228,15 @@ namespace ASP
                     if ((this.Request.Form["flag"].ToString() == "1") || (this.Request.Form["flag"].ToString() == "2"))
                     {
                         string sqlstr = "select memberid,ordercode,orderscore,scoreprice,scoretype from DB_Order where orderid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
-                        System.Data.DataTable table = this.access.GreatDs(sqlstr).Tables[0];
+                        System.Data.DataTable table = access.GreatDs(sqlstr).Tables[0];
                         if ((table.Rows.Count > 0) && (table.Rows[0]["scoretype"].ToString() == "0"))
                         {
                             string[] scoreParts = new string[] { "Update DB_Member set score1=score1+", Convert.ToString(Convert.ToInt32(table.Rows[0]["orderscore"]) - Convert.ToInt32(table.Rows[0]["scoreprice"])), ",score2=score2-", Convert.ToString(Convert.ToInt32(table.Rows[0]["scoreprice"])), ",score3=score3+", Convert.ToString(Convert.ToInt32(table.Rows[0]["orderscore"])), " where memberid=", table.Rows[0][0].ToString() };
                             sqlstr = string.Concat(scoreParts);
-                            this.access.DoSql(sqlstr);
+                            access.DoSql(sqlstr);
                             string[] logParts = new string[] { "insert into DB_Score (memberid,scorename,scoreprice,content,updatetime,scoretype) values (", table.Rows[0][0].ToString(), ",'订单赠积分：", table.Rows[0]["ordercode"].ToString(), "','+", table.Rows[0]["orderscore"].ToString(), "','赠积分：", table.Rows[0]["orderscore"].ToString(), "','", DateTime.Now.ToString(), "',0)" };
                             sqlstr = string.Concat(logParts);
-                            this.access.DoSql(sqlstr);
+                            access.DoSql(sqlstr);
                         }
                     }
                     int stateValue;
@@ -244,7 +244,7 @@ namespace ASP
                     {
                         string[] stateParts = new string[] { "Update DB_order set states=", stateValue.ToString(), ",scoretype=1 where orderid=", this.GridView1.DataKeys[i].Value.ToString(), "" };
                         string updateSql = string.Concat(stateParts);
-                        this.access.DoSql(updateSql);
+                        access.DoSql(updateSql);
                     }
                 }
             }
@@ -259,9 +259,9 @@ namespace ASP
                 if (box.Checked)
                 {
                     string sql = "delete from DB_order where orderid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
-                    this.access.DoSql(sql);
+                    access.DoSql(sql);
                     sql = "delete from DB_car where orderid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
-                    this.access.DoSql(sql);
+                    access.DoSql(sql);
                 }
             }
             base.Response.Write("<script language=javascript>window.location.href='order.aspx';</script>");

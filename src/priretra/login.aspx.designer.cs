@@ -1,0 +1,5 @@
+public partial class priretra_login
+{
+    protected global::System.Web.UI.HtmlControls.HtmlInputText adminname;
+    protected global::System.Web.UI.HtmlControls.HtmlInputPassword adminpass;
+}

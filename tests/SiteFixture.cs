@@ -99,18 +99,31 @@ public sealed class Browser
         http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(baseUrl) };
     }
 
-    public string Get(string path) => http.GetAsync(path).Result.Content.ReadAsStringAsync().Result;
+    // The address of the last page, after redirects.
+    public Uri Url { get; private set; }
+
+    public string Get(string path) => Read(http.GetAsync(path).Result);
+
+    string Read(HttpResponseMessage response)
+    {
+        Url = response.RequestMessage.RequestUri;
+        return response.Content.ReadAsStringAsync().Result;
+    }
+
+    // Goes where a page's script sends the browser (window.location.href='…').
+    public string Follow(string page) => Get(new Uri(Url, Regex.Match(page, "location.href='([^']+)'").Groups[1].Value).ToString());
 
     public string Post(string path, string page, params (string name, string value)[] fields)
     {
         var form = new Dictionary<string, string>();
         foreach (Match input in Regex.Matches(page, "<input[^>]*>"))
         {
-            var attrs = Regex.Matches(input.Value, "([\\w:-]+)=\"([^\"]*)\"").GroupBy(a => a.Groups[1].Value).ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value));
+            var attrs = Regex.Matches(input.Value, "([\\w:-]+)(?:=(?:\"([^\"]*)\"|'([^']*)'))?").GroupBy(a => a.Groups[1].Value)
+                .ToDictionary(g => g.Key, g => WebUtility.HtmlDecode(g.First().Groups[2].Value + g.First().Groups[3].Value));
             attrs.TryGetValue("type", out string type);
             if (!attrs.ContainsKey("name") || type == "image" || type == "submit") continue;
             if ((type == "checkbox" || type == "radio") && !attrs.ContainsKey("checked")) continue;
-            form[attrs["name"]] = attrs.TryGetValue("value", out string value) ? value : (type == "checkbox" ? "on" : "");
+            form[attrs["name"]] = attrs.TryGetValue("value", out string value) || type != "checkbox" ? value ?? "" : "on";
         }
         foreach (Match select in Regex.Matches(page, "<select[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</select>", RegexOptions.Singleline))
         {
@@ -121,7 +134,7 @@ public sealed class Browser
         foreach (Match area in Regex.Matches(page, "<textarea[^>]*name=\"([^\"]+)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
             form[area.Groups[1].Value] = WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'));
         foreach (var (name, value) in fields) form[name] = value;
-        return http.PostAsync(path, new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        return Read(http.PostAsync(path, new FormUrlEncodedContent(form)).Result);
     }
 
     // Posts the form back with an ImageButton clicked.

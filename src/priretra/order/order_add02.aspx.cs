@@ -109,7 +109,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>window.location.href='order_add02.aspx?memberid=" + Request.QueryString["memberid"] + "&temp=" + Request.QueryString["temp"] + "&totals=" + Request.QueryString["totals"] + "&memberaddid=" + adds.SelectedValue + "';</script>");
+        Response.Write("<script>window.location.href='order_add02.aspx?memberid=" + Request.QueryString["memberid"] + "&temp=" + Request.QueryString["temp"] + "&totals=" + Request.QueryString["totals"] + "&carid=" + Request.QueryString["carid"] + "&memberaddid=" + adds.SelectedValue + "';</script>");
         Response.End();
     }
     //重订

@@ -98,6 +98,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
             access.DoSql(sql);
             string sql2 = "update DB_Car set flag=1,orderid=" + sj + "  where carid in(" + SafeNumber(Request.QueryString["carid"]) + ")";
             access.DoSql(sql2);
+            Session["shippingid"] = SafeNumber(Request.Form["ship"]);
             Response.Write("<script>window.location.href='order_add03.aspx?orderid=" + sj + "&pay=" + Request.Form["pay"] + "';</script>");
             Response.End();
         }

@@ -69,15 +69,15 @@ public partial class priretra_order_order_add05 : System.Web.UI.Page
         if (dtorderinfo.Rows.Count > 0)
         {
             cname.Text = dtorderinfo.Rows[0]["cname"].ToString();
-            address.Text = dtorderinfo.Rows[0]["address"].ToString();
-            post.Text = dtorderinfo.Rows[0]["post"].ToString();
-            if (dtorderinfo.Rows[0]["tel"].ToString() == "")
+            address.Text = dtorderinfo.Rows[0]["address1"].ToString();
+            post.Text = dtorderinfo.Rows[0]["post1"].ToString();
+            if (dtorderinfo.Rows[0]["tel1"].ToString() == "")
             {
-                tel.Text = dtorderinfo.Rows[0]["phone"].ToString();
+                tel.Text = dtorderinfo.Rows[0]["phone1"].ToString();
             }
             else
             {
-                tel.Text = dtorderinfo.Rows[0]["tel"].ToString();
+                tel.Text = dtorderinfo.Rows[0]["tel1"].ToString();
             }
 
             // -----------------选择配送方式---------------
@@ -276,7 +276,7 @@ public partial class priretra_order_order_add05 : System.Web.UI.Page
                 if (dtcard.Rows[0]["types"].ToString() == "0")
                 {
                     Labelcard.Text = "您优惠卡里含：" + info.info1("","shophuobi") + dtcard.Rows[0]["cards1"].ToString() + "现金";
-                    cardprice.Text = "" + info.info1("","shophuobi") + dtcard.Rows[0]["cards1"].ToString();
+                    cardprice.Text = "" + dtcard.Rows[0]["cards1"].ToString();
                     cardprice11 = dtcard.Rows[0]["cards1"].ToString();
                 }
                 else

@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the order admin: fastcgi-mono-server4 runs the site folder as the application /, nginx on 127.0.0.1
-# hands it every request, as UTF-8 (the pages name no charset). Builds the site when it has not been built, makes App_Data/shop.db from shop.sql when it is missing. Stops both when it ends.
+# hands it every request, as UTF-8 (the pages name no charset). Builds the site when it has not been built,
+# makes App_Data/shop.db from shop.sql when it is missing. Stops both when it ends.
 # PORT (8080), FASTCGI_PORT (9000) and SITE (src/) can be set from the environment.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)

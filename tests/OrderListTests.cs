@@ -33,7 +33,7 @@ public class OrderListTests
     public void ListsFiltersAndPagesTheOrdersOfTheLanguage()
     {
         site.Sql("insert into DB_Pay (payid,payname,payauthor) values (4,'工商银行','银行转账');" +
-            string.Concat(Enumerable.Range(1, 13).Select(i => $"insert into DB_Order (orderid,ordercode,cname1,pay,totalprice,states,languages) values ({i},'C{i}','{(i % 2 == 0 ? "李四" : "王五")}',4,{i}0,{i % 3},{(i == 13 ? 2 : 1)});")));
+            string.Concat(Enumerable.Range(1, 13).Select(i => $"insert into DB_Order (orderid,ordercode,memberid,cname1,pay,totalprice,states,languages) values ({i},'C{i}',{i % 4},'{(i % 2 == 0 ? "李四" : "王五")}',4,{i}0,{i % 3},{(i == 13 ? 2 : 1)});")));
         var browser = site.SignedIn();
         string page = browser.Get("order/order.aspx");
         Assert.Equal(Enumerable.Range(1, 10), Listed(page));
@@ -46,6 +46,7 @@ public class OrderListTests
         Assert.Equal(new[] { 2, 8 }, Listed(browser.Click("order/order.aspx", page, "ImageButton1", ("cname", "李四"), ("states", "2"))));
         Assert.Equal(new[] { 7 }, Listed(browser.Click("order/order.aspx", page, "ImageButton1", ("ordercode", "C7"))));
         Assert.Equal(new[] { 3, 6, 9, 12 }, Listed(browser.Get("order/order.aspx?state=0")));
+        Assert.Equal(new[] { 3, 7, 11 }, Listed(browser.Get("order/order.aspx?mid=3")));
     }
 
     [Fact]

@@ -16,7 +16,8 @@ public class OrderListTests
     public static string Check(string page, int oid) =>
         Regex.Match(page, "name=\"(GridView1\\$ctl\\d+\\$CheckBox1)\"[^<]*</td><td[^>]*><a href=\"orders.aspx\\?oid=" + oid + "\"").Groups[1].Value;
 
-    static int[] Listed(string page) => Regex.Matches(page, "orders.aspx\\?oid=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+    // The orders an order list page shows, by id.
+    public static int[] Listed(string page) => Regex.Matches(page, "orders.aspx\\?oid=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 
     [Fact]
     public void SignInRefusesAWrongPasswordAndPagesSendStrangersToIt()

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
@@ -18,8 +17,6 @@ public class SearchPrintTests
             "insert into DB_Car (productid,orderid,flag,price,pronum,sumprice) values (1,1,1,11,3,33),(2,2,1,45,1,45),(2,3,1,50,1,50);");
         browser = site.SignedIn();
     }
-
-    static int[] Listed(string page) => Regex.Matches(page, "orders.aspx\\?oid=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
 
     string Search(params (string, string)[] fields) => browser.Post("order/orderlist.aspx", browser.Get("order/order_query.aspx"), fields);
 
@@ -43,17 +40,17 @@ public class SearchPrintTests
         string query = browser.Get("order/order_query.aspx");
         Assert.Contains("<option value='5'>平邮</option>", query);
         Assert.Contains("<option value='7'>支付宝</option>", query);
-        Assert.Equal(new[] { 1, 2, 3 }, Listed(Search()));
-        Assert.Equal(new[] { 1 }, Listed(Search(("ship", "4"), ("pay", "6"))));
-        Assert.Equal(new[] { 1, 3 }, Listed(Search(("cname1", "李四"), ("address", "北京路1号"))));
-        Assert.Equal(new[] { 3 }, Listed(Search(("states", "2"))));
+        Assert.Equal(new[] { 1, 2, 3 }, OrderListTests.Listed(Search()));
+        Assert.Equal(new[] { 1 }, OrderListTests.Listed(Search(("ship", "4"), ("pay", "6"))));
+        Assert.Equal(new[] { 1, 3 }, OrderListTests.Listed(Search(("cname1", "李四"), ("address", "北京路1号"))));
+        Assert.Equal(new[] { 3 }, OrderListTests.Listed(Search(("states", "2"))));
 
         site.Sql(string.Concat(Enumerable.Range(10, 12).Select(i => $"insert into DB_Order (orderid,ordercode,cname1,ship,pay) values ({i},'C{i}','李四',4,7);")));
         string list = Search(("cname1", "李四"), ("pay", "7"));
-        Assert.Equal(new[] { 3 }.Concat(Enumerable.Range(10, 9)), Listed(list));
-        Assert.Equal(new[] { 19, 20, 21 }, Listed(browser.Post("order/orderlist.aspx", list, ("__EVENTTARGET", "btnNext"))));
-        Assert.Equal(new[] { 19, 20, 21 }, Listed(browser.Post("order/orderlist.aspx", list, ("__EVENTTARGET", "ddlCurrentPage"), ("ddlCurrentPage", "2"))));
-        Assert.Equal(Listed(list), Listed(browser.Click("order/orderlist.aspx", list, "ImageButton1")));
+        Assert.Equal(new[] { 3 }.Concat(Enumerable.Range(10, 9)), OrderListTests.Listed(list));
+        Assert.Equal(new[] { 19, 20, 21 }, OrderListTests.Listed(browser.Post("order/orderlist.aspx", list, ("__EVENTTARGET", "btnNext"))));
+        Assert.Equal(new[] { 19, 20, 21 }, OrderListTests.Listed(browser.Post("order/orderlist.aspx", list, ("__EVENTTARGET", "ddlCurrentPage"), ("ddlCurrentPage", "2"))));
+        Assert.Equal(OrderListTests.Listed(list), OrderListTests.Listed(browser.Click("order/orderlist.aspx", list, "ImageButton1")));
     }
 
     [Fact]

@@ -41,6 +41,8 @@ public class OrderConfirmTests
         Assert.Contains("<span id=\"payname\">支付宝</span>", Confirmation("", "rbttruck"));
         Assert.EndsWith("order_add05.aspx?orderid=1", browser.Url.ToString());
         Assert.Equal("6", site.Sql("select pay from DB_Order"));
+        page = browser.Get("order/order_add04.aspx?orderid=1");
+        Assert.Contains("请选择支付方式！", browser.Click(browser.Url.ToString(), page, "ImageButton2", ("DataList1$ctl00$5", "")));
     }
 
     [Fact]
@@ -64,20 +66,27 @@ public class OrderConfirmTests
         card = browser.Click(url, card, "ImageButton1", ("cardcode", "A1"), ("cardpas", "p"));
         Assert.Contains("<span id=\"Labelcard\">您优惠卡里含：￥20现金</span>", card);
         Assert.Contains("<span id=\"cardprice\">20</span>", card);
+        Assert.Contains("<span id=\"totalprices1\">65</span>", card);
         Assert.DoesNotContain("优惠卡里含", browser.Click(url, page, "ImageButton1", ("cardcode", "A1"), ("cardpas", "x")));
 
         Assert.Contains("orders.aspx?oid=1", browser.Click(url, card, "ImageButton3", ("huotype", "只工作日送货(双休日、节假日不送货)")));
-        Assert.Equal("1|78.0|8.0|0.0|3.0|2.0|20.0|85.0|只工作日送货(双休日、节假日不送货)",
+        Assert.Equal("1|78.0|8.0|0.0|3.0|2.0|20.0|65.0|只工作日送货(双休日、节假日不送货)",
             site.Sql("select states||'|'||price1||'|'||price2||'|'||price3||'|'||price4||'|'||price5||'|'||price6||'|'||price7||'|'||huotype from DB_Order"));
+
+        site.Sql("insert into DB_Car (productid,memberid,pronum,price,sumprice) values (1,7,1,11,11);");
+        page = browser.Get("order/order_add02.aspx?memberid=7&totals=11&carid=0,3");
+        browser.Click(browser.Url.ToString(), page, "ImageButton2", ("cname", "李四"), ("address", "南京路2号"), ("ship", "4"));
+        Assert.Contains("<span id=\"cardprice\">0</span>", browser.Get("order/order_add05.aspx?orderid=2"));
     }
 
     [Fact]
     public void DetailShowsTheOrderSavesStateAndNoteOnceAndMovesBetweenOrders()
     {
-        site.Sql("update DB_Order set pay=5,orderscore=30; insert into DB_Order (orderid,ordercode) values (3,'C3'),(4,'C4');");
+        site.Sql("update DB_Order set pay=5,orderscore=30; insert into DB_Order (orderid,ordercode) values (3,'C3'),(4,'C4');" +
+            "update DB_Car set price=11.5,sumprice=34.5,contents='加急 <大号>' where carid=1;");
         string page = browser.Get("order/orders.aspx?oid=1");
         foreach (string shown in new[] { "<span id=\"cname\">张三</span>", "<span id=\"address\">北京路1号</span>", "<span id=\"pay\">工商银行</span>",
-            "<span id=\"ship\">快递</span>", "<span id=\"states\">订单未受理</span>", ">茶壶</font>", "33元", "<b>90</b>" })
+            "<span id=\"ship\">快递</span>", "<span id=\"states\">订单未受理</span>", ">茶壶</font>", "加急 &lt;大号&gt;", "34.5元", "<b>91.5</b>" })
             Assert.Contains(shown, page);
         for (int i = 0; i < 2; i++)
             Assert.Contains("操作成功!", browser.Post("order/orders.aspx?oid=1", page, ("states1", "1"), ("contents", "已电话确认"), ("Button1", "保存")));

@@ -14,7 +14,7 @@ public class SearchPrintTests
             "insert into DB_Pay (payid,payname,payauthor) values (6,'工商银行','银行转账'),(7,'支付宝','在线支付');" +
             "insert into DB_Shoppro (proid,proname) values (1,'茶杯'),(2,'茶壶');" +
             "insert into DB_Order (orderid,ordercode,cname1,address1,ship,pay,states) values (1,'C1','李四','北京路1号',4,6,0),(2,'C2','王五','南京路2号',5,6,1),(3,'C3','李四','北京路1号',4,7,2);" +
-            "insert into DB_Car (productid,orderid,flag,price,pronum,sumprice) values (1,1,1,11,3,33),(2,2,1,45,1,45),(2,3,1,50,1,50);");
+            "insert into DB_Car (productid,orderid,flag,price,pronum,sumprice,contents) values (1,1,1,11.5,3,34.5,'加急 <大号>'),(2,2,1,45,1,45,''),(2,3,1,50,1,50,'');");
         browser = site.SignedIn();
     }
 
@@ -27,10 +27,10 @@ public class SearchPrintTests
         string opened = browser.Click("order/order.aspx", page, "ImageButton6", (OrderListTests.Check(page, 1), "on"), (OrderListTests.Check(page, 2), "on"));
         Assert.Contains("window.open('ordera.aspx?oid=0,1,2')", opened);
         string print = browser.Get("order/ordera.aspx?oid=0,1,2");
-        Assert.Contains(">茶杯</font>", print);
+        Assert.Contains(">茶杯</font> &nbsp;加急 &lt;大号&gt;", print);
         Assert.Contains(">茶壶</font>", print);
         Assert.DoesNotContain("50 元", print);
-        Assert.Contains("<b>78</b>", print);
+        Assert.Contains("<b>79.5</b>", print);
         Assert.Contains("<span id=\"pay\">银行转账 工商银行</span>", print);
     }
 
@@ -44,6 +44,8 @@ public class SearchPrintTests
         Assert.Equal(new[] { 1 }, OrderListTests.Listed(Search(("ship", "4"), ("pay", "6"))));
         Assert.Equal(new[] { 1, 3 }, OrderListTests.Listed(Search(("cname1", "李四"), ("address", "北京路1号"))));
         Assert.Equal(new[] { 3 }, OrderListTests.Listed(Search(("states", "2"))));
+        site.Sql("update DB_Order set totalprice=10-orderid;");
+        Assert.Equal(new[] { 3, 1 }, OrderListTests.Listed(browser.Post("order/orderlist.aspx", Search(("cname1", "李四")), ("__EVENTTARGET", "GridView1"), ("__EVENTARGUMENT", "Sort$totalprice"))));
 
         site.Sql(string.Concat(Enumerable.Range(10, 12).Select(i => $"insert into DB_Order (orderid,ordercode,cname1,ship,pay) values ({i},'C{i}','李四',4,7);")));
         string list = Search(("cname1", "李四"), ("pay", "7"));

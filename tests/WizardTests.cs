@@ -43,6 +43,7 @@ public class WizardTests
         cart = Add(browser, cart, "茶杯", "10", "2");
         Assert.Contains("金卡 [10]", browser.Post(browser.Url.ToString(), cart, ("keyname", "P1"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1")));
         cart = Add(browser, cart, "P2", "0", "1", "45");
+        site.Sql("insert into DB_Car (productid,memberid,pronum,price,sumprice) values (2,8,1,50,50);");
         Assert.Contains("<span id=\"totalprice\">65</span>", cart);
 
         string url = browser.Url.ToString();
@@ -59,7 +60,7 @@ public class WizardTests
         string payment = browser.Follow(browser.Click(browser.Url.ToString(), consignee, "ImageButton2", ("pay", "1"), ("tel", "021-9")));
         Assert.EndsWith("order_add03.aspx?orderid=1&pay=1", browser.Url.ToString());
         Assert.Equal("7|张三|北京路1号|100000|021-9|138|z@s.cn|78.0|4|1|0", site.Sql("select memberid||'|'||cname1||'|'||address1||'|'||post1||'|'||tel1||'|'||phone1||'|'||email1||'|'||totalprice||'|'||ship||'|'||languages||'|'||pay from DB_Order"));
-        Assert.Equal("1,1|1,1", site.Sql("select flag||','||orderid from DB_Car group by carid").Replace("\n", "|"));
+        Assert.Equal("1,1|1,1|0,0", site.Sql("select flag||','||orderid from DB_Car group by carid").Replace("\n", "|"));
         Assert.Contains("工商银行", payment);
         Assert.DoesNotContain("支付宝", payment);
 

@@ -34,12 +34,19 @@ public static class access
         }
     }
 
-    public static void DoSql(string sql)
+    // values: the statement's ? parameters, in order
+    public static void DoSql(string sql, params object[] values)
     {
         using (DbConnection conn = open())
         {
             DbCommand cmd = conn.CreateCommand();
             cmd.CommandText = sql;
+            foreach (object value in values)
+            {
+                DbParameter parameter = cmd.CreateParameter();
+                parameter.Value = value;
+                cmd.Parameters.Add(parameter);
+            }
             cmd.ExecuteNonQuery();
         }
     }

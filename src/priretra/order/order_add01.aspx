@@ -22,7 +22,7 @@
     <asp:TemplateField HeaderText="备注"><ItemTemplate><asp:TextBox ID="TextBox3" runat="server" Text='<%# Eval("contents") %>' /></ItemTemplate></asp:TemplateField>
     <asp:BoundField HeaderText="金额" DataField="price" />
     <asp:BoundField DataField="pronum" />
-    <asp:TemplateField HeaderText="删除"><ItemTemplate><a href='order_add01.aspx?memberid=<%# Request.QueryString["memberid"] %>&amp;cid=<%# Eval("carid") %>&amp;action=del'>删除</a></ItemTemplate></asp:TemplateField>
+    <asp:TemplateField HeaderText="删除"><ItemTemplate><a href='order_add01.aspx?memberid=<%# Server.HtmlEncode(Request.QueryString["memberid"]) %>&amp;cid=<%# Eval("carid") %>&amp;action=del'>删除</a></ItemTemplate></asp:TemplateField>
   </Columns>
 </asp:GridView>
 <table width="100%" border="0" cellpadding="3" cellspacing="1" bgcolor="#cccccc">

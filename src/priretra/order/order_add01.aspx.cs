@@ -28,6 +28,15 @@ namespace ASP
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         public string carid = "0";
 
+        private string memberid
+        {
+            get
+            {
+                long id;
+                long.TryParse(base.Request.QueryString["memberid"], out id);
+                return id.ToString();
+            }
+        }
         
 
         protected void Page_Load(object sender, EventArgs e)
@@ -90,7 +99,7 @@ namespace ASP
         private void Bind()
         {
             long total = 0L;
-            string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false";
+            string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false and DB_Car.memberid=" + this.memberid;
             System.Data.DataTable table = new System.Data.DataTable();
             table = access.GreatDs(sqlstr).Tables[0];
             if (table.Rows.Count > 0)
@@ -112,7 +121,7 @@ namespace ASP
                     string deleteSql = "delete from DB_Car where carid=" + cartId.ToString() + "";
                     access.DoSql(deleteSql);
                 }
-                base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
+                base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + System.Web.HttpUtility.JavaScriptStringEncode(base.Request.QueryString["memberid"]) + "';</script>");
                 base.Response.End();
             }
         }
@@ -180,7 +189,7 @@ namespace ASP
                     ",0,", (Convert.ToSingle(this.pronum.Value) * Convert.ToSingle(unitPrice)).ToString(), ",0)" };
                 string sqlstr = string.Concat(sqlParts);
                 access.DoSql(sqlstr);
-                base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
+                base.Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + System.Web.HttpUtility.JavaScriptStringEncode(base.Request.QueryString["memberid"]) + "';</script>");
                 base.Response.End();
             }
         }
@@ -199,12 +208,12 @@ namespace ASP
                     access.DoSql(sqlstr);
                 }
             }
-            base.Response.Write("<script language=javascript>alert('更新成功!');window.location.href='order_add01.aspx?memberid=" + base.Request.QueryString["memberid"] + "';</script>");
+            base.Response.Write("<script language=javascript>alert('更新成功!');window.location.href='order_add01.aspx?memberid=" + System.Web.HttpUtility.JavaScriptStringEncode(base.Request.QueryString["memberid"]) + "';</script>");
             base.Response.End();
         }
         protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
         {
-            string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false";
+            string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false and DB_Car.memberid=" + this.memberid;
             System.Data.DataTable table = new System.Data.DataTable();
             table = access.GreatDs(sqlstr).Tables[0];
             if (table.Rows.Count > 0)

@@ -99,7 +99,8 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
             string sql2 = "update DB_Car set flag=1,orderid=" + sj + "  where carid in(" + SafeNumber(Request.QueryString["carid"]) + ")";
             access.DoSql(sql2);
             Session["shippingid"] = SafeNumber(Request.Form["ship"]);
-            Response.Write("<script>window.location.href='order_add03.aspx?orderid=" + sj + "&pay=" + Request.Form["pay"] + "';</script>");
+            Session.Remove("cardid");
+            Response.Write("<script>window.location.href='order_add03.aspx?orderid=" + sj + "&pay=" + HttpUtility.JavaScriptStringEncode(Request.Form["pay"]) + "';</script>");
             Response.End();
         }
         else
@@ -110,7 +111,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script>window.location.href='order_add02.aspx?memberid=" + Request.QueryString["memberid"] + "&temp=" + Request.QueryString["temp"] + "&totals=" + Request.QueryString["totals"] + "&carid=" + Request.QueryString["carid"] + "&memberaddid=" + adds.SelectedValue + "';</script>");
+        Response.Write("<script>window.location.href='order_add02.aspx?memberid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["memberid"]) + "&temp=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["temp"]) + "&totals=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["totals"]) + "&carid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["carid"]) + "&memberaddid=" + adds.SelectedValue + "';</script>");
         Response.End();
     }
     //重订

@@ -87,6 +87,7 @@ public partial class priretra_order_order_add04:System.Web.UI.Page
     {
         if (Request.QueryString["orderid"] != null)
         {
+            Session.Remove("payid");
             foreach (Control ctl in DataList1.Controls)
             {
                 RadioButton rb = (RadioButton)ctl.FindControl("rbttruck");
@@ -97,19 +98,19 @@ public partial class priretra_order_order_add04:System.Web.UI.Page
             }
             if (Session["payid"] == null)
             {
-                Response.Write("<script language='javascript'>alert('请选择支付方式！');window.location.href='order_add04.aspx?orderid=" + Request.QueryString["orderid"] + "';</script>");
+                Response.Write("<script language='javascript'>alert('请选择支付方式！');window.location.href='order_add04.aspx?orderid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
                 Response.End();
                 return;
             }
             string sql1 = "update DB_Order set pay=" + Session["payid"] + " where orderid=" + SafeNumber(Request.QueryString["orderid"]) + "";
             access.DoSql(sql1);
-            Response.Write("<script language='javascript'>window.location.href='order_add05.aspx?orderid=" + Request.QueryString["orderid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='order_add05.aspx?orderid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
             Response.End();
         }
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        Response.Write("<script language='javascript'>window.location.href='order_add03.aspx?orderid=" + Request.QueryString["orderid"] + "';</script>");
+        Response.Write("<script language='javascript'>window.location.href='order_add03.aspx?orderid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
         Response.End();
     }
     protected void ImageButton3_Click(object sender, ImageClickEventArgs e)

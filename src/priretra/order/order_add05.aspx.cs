@@ -287,6 +287,7 @@ public partial class priretra_order_order_add05 : System.Web.UI.Page
                 }
                 string strc = "update DB_Order set price6=" + cardprice11 + " where orderid=" + orderid + "";
                 access.DoSql(strc);
+                Bind();
             }
 
 
@@ -301,17 +302,17 @@ public partial class priretra_order_order_add05 : System.Web.UI.Page
         {
             if (Session["shippingid"] == null)
             {
-               Response.Write("<script language='javascript'>window.location.href='order_add03.aspx?orderid=" + Request.QueryString["orderid"] + "';</script>");
+               Response.Write("<script language='javascript'>window.location.href='order_add03.aspx?orderid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
                 Response.End();
             }
             if (Session["payid"] == null)
             {
-                Response.Write("<script language='javascript'>window.location.href='order_add04.aspx?orderid=" + Request.QueryString["orderid"] + "';</script>");
+                Response.Write("<script language='javascript'>window.location.href='order_add04.aspx?orderid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
                 Response.End();
             }
          string strupd = "update DB_Order set states=1,ordertime='" + System.DateTime.Now + "',shiptimes='" + Labeltimes.Text.ToString() + "',price1=" + totalprice1.Text + ",price2=" + shippingprice1.Text + ",price3=" + bao.Text + ",price4=" + shippingprice2.Text + ",price5=" + payprice.Text + ",price6=" + cardprice.Text + ",price7=" + totalprices1.Text + ",huotype='"+huotype.SelectedValue+"' where orderid=" + orderid + "";
          access.DoSql(strupd);
-         Response.Write("<script language='javascript'>window.location.href='orders.aspx?oid=" + Request.QueryString["orderid"] + "';</script>");
+         Response.Write("<script language='javascript'>window.location.href='orders.aspx?oid=" + HttpUtility.JavaScriptStringEncode(Request.QueryString["orderid"]) + "';</script>");
                 Response.End();
 
         }

@@ -68,12 +68,12 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                 {
                     foreach (DataRow dr1 in dt1.Rows)
                     {
-                        sumprice = System.Convert.ToString(System.Convert.ToInt16(sumprice) + System.Convert.ToInt16(dr1["sumprice"]));
+                        sumprice = System.Convert.ToString(System.Convert.ToDecimal(sumprice) + System.Convert.ToDecimal(dr1["sumprice"]));
 
                         //拼接商品信息
                         carmsg += "<tr bgcolor='#ffffff'>";
                         carmsg += "<td width='50%' align='left'><a href='/cn/products_details.aspx?tid=" + dr1["typeid"].ToString() + "&pid=" + dr1["proid"].ToString() + "' target=_blank><img src='/uploadfile/product/" + dr1["propic2"].ToString() + "' align='middle' border='0' /></a> ";
-                        carmsg += "<font style='FONT-WEIGHT: bold' color='#339900'>" + dr1["proname"].ToString() + "</font> &nbsp;" + dr1["contents"].ToString() + "</td>";
+                        carmsg += "<font style='FONT-WEIGHT: bold' color='#339900'>" + dr1["proname"].ToString() + "</font> &nbsp;" + HttpUtility.HtmlEncode(dr1["contents"].ToString()) + "</td>";
                         carmsg += "<td width='20%' align='middle'>" + dr1["price"].ToString() + " 元</td>";
                         carmsg += "<td width='10%' align='middle'>" + dr1["pronum"].ToString() + "</td>";
                         carmsg += "<td width='20%' align='middle'>" + dr1["sumprice"].ToString() + "元</td>";
@@ -140,7 +140,7 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                         shiptime.Text = "";
                     }
                 }
-                totalprice = System.Convert.ToString(System.Convert.ToInt16(sumprice) + System.Convert.ToInt16(payprice) + System.Convert.ToInt16(shiprice) - System.Convert.ToInt16(cardprice) - System.Convert.ToInt16(scoreprice));
+                totalprice = System.Convert.ToString(System.Convert.ToDecimal(sumprice) + System.Convert.ToDecimal(payprice) + System.Convert.ToDecimal(shiprice) - System.Convert.ToDecimal(cardprice) - System.Convert.ToDecimal(scoreprice));
                 times.Text = DateTime.Now.ToString();
             }
         }

@@ -14,20 +14,20 @@
 </table>
 <asp:GridView ID="GridView1" runat="server" AutoGenerateColumns="False" DataKeyNames="orderid" AllowPaging="True" PageSize="10"
   Width="100%" CellPadding="3" BackColor="#cccccc" GridLines="None" CellSpacing="1" RowStyle-BackColor="#ffffff" HeaderStyle-BackColor="#eeeeee"
-  OnRowDataBound="GridView1_RowDataBound" OnSorting="GridView1_Sorting">
+  AllowSorting="True" OnRowDataBound="GridView1_RowDataBound" OnSorting="GridView1_Sorting">
   <PagerSettings Visible="False" />
   <Columns>
     <asp:TemplateField>
       <HeaderTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></HeaderTemplate>
       <ItemTemplate><asp:CheckBox ID="CheckBox1" runat="server" /></ItemTemplate>
     </asp:TemplateField>
-    <asp:HyperLinkField HeaderText="订单号" DataTextField="ordercode" DataNavigateUrlFields="orderid" DataNavigateUrlFormatString="orders.aspx?oid={0}" />
-    <asp:BoundField HeaderText="收货人" DataField="cname1" />
-    <asp:BoundField HeaderText="下单时间" DataField="ordertime" />
-    <asp:BoundField HeaderText="支付方式" DataField="pay" />
-    <asp:BoundField HeaderText="订单金额" DataField="totalprice" />
+    <asp:HyperLinkField HeaderText="订单号" DataTextField="ordercode" SortExpression="ordercode" DataNavigateUrlFields="orderid" DataNavigateUrlFormatString="orders.aspx?oid={0}" />
+    <asp:BoundField HeaderText="收货人" DataField="cname1" SortExpression="cname1" />
+    <asp:BoundField HeaderText="下单时间" DataField="ordertime" SortExpression="ordertime" />
+    <asp:BoundField HeaderText="支付方式" DataField="pay" SortExpression="pay" />
+    <asp:BoundField HeaderText="订单金额" DataField="totalprice" SortExpression="totalprice" />
     <asp:HyperLinkField HeaderText="删除" Text="删除" DataNavigateUrlFields="orderid" DataNavigateUrlFormatString="orderlist.aspx?mid={0}&amp;action=del" />
-    <asp:BoundField HeaderText="订单状态" DataField="states" />
+    <asp:BoundField HeaderText="订单状态" DataField="states" SortExpression="states" />
     <asp:BoundField DataField="orderid" />
   </Columns>
 </asp:GridView>

@@ -96,6 +96,10 @@ public partial class priretra_order_orderlist : System.Web.UI.Page
         {
             strsql = strsql + " and pay=" + SqlNumber(Request.Form["pay"]) + " ";
         }
+        if (Sqlsort != "")
+        {
+            strsql = Sqlsort;
+        }
 
         DataTable dt = new DataTable();
         dt = access.GreatDs(strsql).Tables[0];
@@ -239,7 +243,7 @@ public partial class priretra_order_orderlist : System.Web.UI.Page
             strsql = strsql + " and pay=" + SqlNumber(Request.Form["pay"]) + " ";
         }
 
-        GridViewBind(strsql);
+        GridViewBind(strsql + " order by " + e.SortExpression);
     }
     protected void DropDownList1_SelectedIndexChanged(object sender, EventArgs e)
     {

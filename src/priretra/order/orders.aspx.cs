@@ -126,10 +126,10 @@ public partial class priretra_order_orders : System.Web.UI.Page
             {
                 foreach (DataRow dr in dtcarp.Rows)
                 {
-                    sumprice = Convert.ToString(Convert.ToInt16(sumprice) + Convert.ToInt16(dr["sumprice"]));
+                    sumprice = Convert.ToString(Convert.ToDecimal(sumprice) + Convert.ToDecimal(dr["sumprice"]));
                     carmsg += "<tr bgcolor='#ffffff'>";
                     carmsg += "<td width='50%' align='left'><a href='/cn/products_details.aspx?tid=" + dr["typeid"].ToString() + "&pid=" + dr["proid"].ToString() + "' target=_blank><img src='/uploadfile/product/" + dr["propic2"].ToString() +"' align='middle' border='0' /></a> "+
-                     "<font style='FONT-WEIGHT: bold' color='#339900'>"+dr["proname"].ToString()+"</font>&nbsp;"+dr["contents"].ToString()+"</td>";
+                     "<font style='FONT-WEIGHT: bold' color='#339900'>"+dr["proname"].ToString()+"</font>&nbsp;"+HttpUtility.HtmlEncode(dr["contents"].ToString())+"</td>";
                     carmsg += "<td width='20%' align='middle'>"+dr["price"].ToString()+" 元</td>";
                     carmsg += "<td width='10%' align='middle'>"+dr["pronum"].ToString()+"</td>";
                     carmsg += "<td width='20%' align='middle'>"+dr["sumprice"].ToString()+"元</td>";
@@ -137,7 +137,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
 
                 }
             }
-            totalprice = Convert.ToString(Convert.ToInt16(sumprice) + Convert.ToInt16(payprice) + Convert.ToInt16(shiprice) -Convert.ToInt16(cardprice)-Convert.ToInt16(scoreprice));
+            totalprice = Convert.ToString(Convert.ToDecimal(sumprice) + Convert.ToDecimal(payprice) + Convert.ToDecimal(shiprice) -Convert.ToDecimal(cardprice)-Convert.ToDecimal(scoreprice));
         }
     }
     protected void Button1_Click(object sender, EventArgs e)
@@ -163,8 +163,8 @@ public partial class priretra_order_orders : System.Web.UI.Page
 
 
        
-        string sql = "update DB_Order set states=" + states1.Value + ",content1='" + re.replace(contents.Text) + "',scoretype=1 where orderid=" + oid + "";
-        access.DoSql(sql);
+        string sql = "update DB_Order set states=?,content1='" + re.replace(contents.Text) + "',scoretype=1 where orderid=" + oid + "";
+        access.DoSql(sql, states1.Value);
         Response.Write("<script language=javascript>alert('操作成功!');window.location.href='order.aspx';</script>");
         Response.End();
     }

@@ -42,9 +42,9 @@ public class WizardTests
         Assert.EndsWith("order_add01.aspx?memberid=7", browser.Url.ToString());
         cart = Add(browser, cart, "茶杯", "10", "2");
         Assert.Contains("金卡 [10]", browser.Post(browser.Url.ToString(), cart, ("keyname", "P1"), ("ImageButton1.x", "1"), ("ImageButton1.y", "1")));
-        cart = Add(browser, cart, "P2", "0", "1", "45");
+        cart = Add(browser, cart, "P2", "0", "1", "45.5");
         site.Sql("insert into DB_Car (productid,memberid,pronum,price,sumprice) values (2,8,1,50,50);");
-        Assert.Contains("<span id=\"totalprice\">65</span>", cart);
+        Assert.Contains("<span id=\"totalprice\">65.5</span>", cart);
 
         string url = browser.Url.ToString();
         cart = browser.Follow(browser.Post(url, cart, ("GridView1$ctl02$CheckBox1", "on"), ("GridView1$ctl02$TextBox1", "11"), ("GridView1$ctl02$TextBox2", "3"), ("GridView1$ctl02$TextBox3", "礼盒"), ("Button2", "更新选中的商品")));
@@ -52,14 +52,14 @@ public class WizardTests
         Assert.Contains("<td>33</td>", cart);
 
         string consignee = browser.Click(url, cart, "ImageButton2");
-        Assert.EndsWith("order_add02.aspx?memberid=7&totals=78&carid=0,1,2", browser.Url.ToString());
+        Assert.EndsWith("order_add02.aspx?memberid=7&totals=78.5&carid=0,1,2", browser.Url.ToString());
         Assert.Contains("快递", consignee);
         consignee = browser.Follow(browser.Click(browser.Url.ToString(), consignee, "ImageButton1", ("adds", "7")));
         Assert.Contains("name=\"address\" id=\"address\" type=\"text\" value=\"北京路1号\"", consignee);
 
         string payment = browser.Follow(browser.Click(browser.Url.ToString(), consignee, "ImageButton2", ("pay", "1"), ("tel", "021-9")));
         Assert.EndsWith("order_add03.aspx?orderid=1&pay=1", browser.Url.ToString());
-        Assert.Equal("7|张三|北京路1号|100000|021-9|138|z@s.cn|78.0|4|1|0", site.Sql("select memberid||'|'||cname1||'|'||address1||'|'||post1||'|'||tel1||'|'||phone1||'|'||email1||'|'||totalprice||'|'||ship||'|'||languages||'|'||pay from DB_Order"));
+        Assert.Equal("7|张三|北京路1号|100000|021-9|138|z@s.cn|78.5|4|1|0", site.Sql("select memberid||'|'||cname1||'|'||address1||'|'||post1||'|'||tel1||'|'||phone1||'|'||email1||'|'||totalprice||'|'||ship||'|'||languages||'|'||pay from DB_Order"));
         Assert.Equal("1,1|1,1|0,0", site.Sql("select flag||','||orderid from DB_Car group by carid").Replace("\n", "|"));
         Assert.Contains("工商银行", payment);
         Assert.DoesNotContain("支付宝", payment);

@@ -98,7 +98,7 @@ namespace ASP
         }
         private void Bind()
         {
-            long total = 0L;
+            decimal total = 0M;
             string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false and DB_Car.memberid=" + this.memberid;
             System.Data.DataTable table = new System.Data.DataTable();
             table = access.GreatDs(sqlstr).Tables[0];
@@ -106,7 +106,7 @@ namespace ASP
             {
                 foreach (DataRow row in table.Rows)
                 {
-                    total += Convert.ToInt64(row["price"]) * Convert.ToInt64(row["pronum"]);
+                    total += Convert.ToDecimal(row["price"]) * Convert.ToDecimal(row["pronum"]);
                     this.carid = this.carid + "," + row["carid"].ToString();
                 }
             }

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_add03.aspx.cs" Inherits="ASP.priretra_order_order_add03" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_add03.aspx.cs" Inherits="priretra_order_order_add03" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head id="Head1" runat="server"><title>新建订单：支付方式</title></head>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_merge.aspx.cs" Inherits="ASP.priretra_order_order_merge" %>
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="order_merge.aspx.cs" Inherits="priretra_order_order_merge" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 <html xmlns="http://www.w3.org/1999/xhtml">
 <head><title>合并订单</title></head>

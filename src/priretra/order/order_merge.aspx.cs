@@ -1,18 +1,14 @@
-namespace ASP
+using System;
+using System.Web.UI;
+
+public partial class priretra_order_order_merge : Page
 {
-    using System;
-    using System.Web.SessionState;
-    using System.Web.UI;
+    protected System.Web.UI.HtmlControls.HtmlForm form1;
 
-    public partial class priretra_order_order_merge : Page, IRequiresSessionState
+    protected void Page_Load(object sender, EventArgs e)
     {
-        protected System.Web.UI.HtmlControls.HtmlForm form1;
-
-        protected void Page_Load(object sender, EventArgs e)
-        {
-        }
-
-       
-
     }
+
+
+
 }

@@ -52,12 +52,10 @@ public partial class priretra_order : Page
             long orderId;
             if ((Request.QueryString["action"].ToString() == "del") && long.TryParse(Request.QueryString["mid"], out orderId))
             {
-                string[] orderParts = new string[] { "delete from DB_order where orderid=", orderId.ToString(), "" };
-                string sqlstr = string.Concat(orderParts);
+                string sqlstr = "delete from DB_order where orderid=" + orderId.ToString() + "";
                 access.DoSql(sqlstr);
 
-                string[] cartParts = new string[] { "delete from DB_Car where orderid=", orderId.ToString(), "" };
-                string sqlstrs = string.Concat(cartParts);
+                string sqlstrs = "delete from DB_Car where orderid=" + orderId.ToString() + "";
                 access.DoSql(sqlstrs);
             }
             Response.Write("<script language='javascript'>window.location.href='order.aspx';</script>");
@@ -227,19 +225,16 @@ public partial class priretra_order : Page
                     System.Data.DataTable table = access.GreatDs(sqlstr).Tables[0];
                     if ((table.Rows.Count > 0) && (table.Rows[0]["scoretype"].ToString() == "0"))
                     {
-                        string[] scoreParts = new string[] { "Update DB_Member set score1=score1+", Convert.ToString(Convert.ToInt32(table.Rows[0]["orderscore"]) - Convert.ToInt32(table.Rows[0]["scoreprice"])), ",score2=score2-", Convert.ToString(Convert.ToInt32(table.Rows[0]["scoreprice"])), ",score3=score3+", Convert.ToString(Convert.ToInt32(table.Rows[0]["orderscore"])), " where memberid=", table.Rows[0][0].ToString() };
-                        sqlstr = string.Concat(scoreParts);
+                        sqlstr = "Update DB_Member set score1=score1+" + (Convert.ToInt32(table.Rows[0]["orderscore"]) - Convert.ToInt32(table.Rows[0]["scoreprice"])) + ",score2=score2-" + Convert.ToInt32(table.Rows[0]["scoreprice"]) + ",score3=score3+" + Convert.ToInt32(table.Rows[0]["orderscore"]) + " where memberid=" + table.Rows[0][0].ToString();
                         access.DoSql(sqlstr);
-                        string[] logParts = new string[] { "insert into DB_Score (memberid,scorename,scoreprice,content,updatetime,scoretype) values (", table.Rows[0][0].ToString(), ",'订单赠积分：", table.Rows[0]["ordercode"].ToString(), "','+", table.Rows[0]["orderscore"].ToString(), "','赠积分：", table.Rows[0]["orderscore"].ToString(), "','", DateTime.Now.ToString(), "',0)" };
-                        sqlstr = string.Concat(logParts);
+                        sqlstr = "insert into DB_Score (memberid,scorename,scoreprice,content,updatetime,scoretype) values (" + table.Rows[0][0].ToString() + ",'订单赠积分：" + table.Rows[0]["ordercode"].ToString() + "','+" + table.Rows[0]["orderscore"].ToString() + "','赠积分：" + table.Rows[0]["orderscore"].ToString() + "','" + DateTime.Now.ToString() + "',0)";
                         access.DoSql(sqlstr);
                     }
                 }
                 int stateValue;
                 if (int.TryParse(this.Request.Form["flag"], out stateValue))
                 {
-                    string[] stateParts = new string[] { "Update DB_order set states=", stateValue.ToString(), ",scoretype=1 where orderid=", this.GridView1.DataKeys[i].Value.ToString(), "" };
-                    string updateSql = string.Concat(stateParts);
+                    string updateSql = "Update DB_order set states=" + stateValue.ToString() + ",scoretype=1 where orderid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
                     access.DoSql(updateSql);
                 }
             }

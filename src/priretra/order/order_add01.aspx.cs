@@ -84,9 +84,7 @@ public partial class priretra_order_order_add01 : Page
             rankTable = access.GreatDs(rankSql).Tables[0];
             if (rankTable.Rows.Count > 0)
             {
-                ListItemCollection items = this.price.Items;
-                string[] rankParts = new string[] { "", rankTable.Rows[0]["rank"].ToString(), " [", rankTable.Rows[0]["price"].ToString(), "]" };
-                items.Add(new ListItem(string.Concat(rankParts), rankTable.Rows[0]["price"].ToString()));
+                this.price.Items.Add(new ListItem(rankTable.Rows[0]["rank"].ToString() + " [" + rankTable.Rows[0]["price"].ToString() + "]", rankTable.Rows[0]["price"].ToString()));
             }
             this.price.Items.Add(new ListItem("自定义价格<input name='prices' id='prices' value='0' runat='server' />", "0"));
             this.price.SelectedValue = table.Rows[0]["proprice1"].ToString();
@@ -181,9 +179,7 @@ public partial class priretra_order_order_add01 : Page
         }
         if ((this.proid.SelectedValue.ToString() != "") && (this.proid.SelectedValue.ToString() != "0"))
         {
-            string[] sqlParts = new string[] { "insert into DB_Car (productid,memberid,pronum,flag,price,types,sumprice,temp) values (", this.proid.SelectedValue, ",", memberid.ToString(), ",", this.pronum.Value, ",0,", unitPrice, 
-                ",0,", (Convert.ToSingle(this.pronum.Value) * Convert.ToSingle(unitPrice)).ToString(), ",0)" };
-            string sqlstr = string.Concat(sqlParts);
+            string sqlstr = "insert into DB_Car (productid,memberid,pronum,flag,price,types,sumprice,temp) values (" + this.proid.SelectedValue + "," + memberid + "," + this.pronum.Value + ",0," + unitPrice + ",0," + (Convert.ToSingle(this.pronum.Value) * Convert.ToSingle(unitPrice)).ToString() + ",0)";
             access.DoSql(sqlstr);
             Response.Write("<script language='javascript'>window.location.href='order_add01.aspx?memberid=" + System.Web.HttpUtility.JavaScriptStringEncode(Request.QueryString["memberid"]) + "';</script>");
             Response.End();
@@ -199,8 +195,7 @@ public partial class priretra_order_order_add01 : Page
             TextBox contentBox = (TextBox)this.GridView1.Rows[i].FindControl("TextBox3");
             if (box.Checked)
             {
-                string[] sqlParts = new string[] { "update DB_Car set pronum=", re.replace(numBox.Text), ",price=", re.replace(priceBox.Text), ",sumprice=", (Convert.ToSingle(re.replace(numBox.Text)) * Convert.ToSingle(re.replace(priceBox.Text))).ToString(), ",contents='", re.replace(contentBox.Text), "'  where carid=", this.GridView1.DataKeys[i].Value.ToString(), "" };
-                string sqlstr = string.Concat(sqlParts);
+                string sqlstr = "update DB_Car set pronum=" + re.replace(numBox.Text) + ",price=" + re.replace(priceBox.Text) + ",sumprice=" + (Convert.ToSingle(re.replace(numBox.Text)) * Convert.ToSingle(re.replace(priceBox.Text))).ToString() + ",contents='" + re.replace(contentBox.Text) + "'  where carid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
                 access.DoSql(sqlstr);
             }
         }

@@ -41,8 +41,7 @@ public partial class priretra_order_order_add03 : Page
             {
                 this.payinfo = this.payinfo + "<tr>";
                 this.payinfo = this.payinfo + "<td width='3%' align='left' bgcolor='#FFFFFF'><input type='radio' name='pay' value='" + row["payid"].ToString() + "'></td>";
-                string[] cellParts = new string[] { this.payinfo, "<td width='85%' align='left' bgcolor='#FFFFFF'><strong><font color='#ff0000'>", row["payname"].ToString(), "</font></strong><br />", row["paycontent"].ToString(), "</td>" };
-                this.payinfo = string.Concat(cellParts);
+                this.payinfo = this.payinfo + "<td width='85%' align='left' bgcolor='#FFFFFF'><strong><font color='#ff0000'>" + row["payname"].ToString() + "</font></strong><br />" + row["paycontent"].ToString() + "</td>";
                 this.payinfo = this.payinfo + "<td width='12%' align='left' bgcolor='#FFFFFF'><strong>手续费：" + row["pay"].ToString() + "</strong></td>";
                 this.payinfo = this.payinfo + "</tr>";
             }
@@ -54,10 +53,7 @@ public partial class priretra_order_order_add03 : Page
         long orderId;
         if (long.TryParse(Request.Form["pay"], out payId) && long.TryParse(Request.QueryString["orderid"], out orderId))
         {
-            string[] sqlParts = new string[] { 
-                "update DB_Order set pay=", payId.ToString(), " where orderid=", orderId.ToString(), ""
-             };
-            access.DoSql(string.Concat(sqlParts));
+            access.DoSql("update DB_Order set pay=" + payId.ToString() + " where orderid=" + orderId.ToString() + "");
         }
         Response.Write("<script language=javascript>alert('添加成功!');window.location.href='order.aspx';</script>");
         Response.End();

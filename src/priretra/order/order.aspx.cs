@@ -88,8 +88,7 @@ public partial class priretra_order : Page
         {
             sqlstr = sqlstr + " and states=" + this.states.Value.ToString() + " ";
         }
-        System.Data.DataTable table = new System.Data.DataTable();
-        table = access.GreatDs(sqlstr).Tables[0];
+        DataTable table = access.GreatDs(sqlstr).Tables[0];
         this.GridView1.DataSource = table.DefaultView;
         this.GridView1.DataBind();
         this.LblCurrentIndex.Text = "当前第 " + (this.GridView1.PageIndex + 1).ToString() + "页";
@@ -136,15 +135,14 @@ public partial class priretra_order : Page
     {
         if ((e.Row.RowType == DataControlRowType.Header) || (e.Row.RowType == DataControlRowType.DataRow))
         {
-            CheckBox box = new CheckBox();
-            box = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox box = (CheckBox)e.Row.FindControl("CheckBox1");
             if (box != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
                 {
                     e.Row.Cells[1].Width = 80;
                     string sqlstr = "select payauthor from DB_Pay where payid=" + e.Row.Cells[4].Text + "";
-                    System.Data.DataTable table = access.GreatDs(sqlstr).Tables[0];
+                    DataTable table = access.GreatDs(sqlstr).Tables[0];
                     if (table.Rows.Count > 0)
                     {
                         e.Row.Cells[4].Text = table.Rows[0][0].ToString();
@@ -222,7 +220,7 @@ public partial class priretra_order : Page
                 if ((this.Request.Form["flag"].ToString() == "1") || (this.Request.Form["flag"].ToString() == "2"))
                 {
                     string sqlstr = "select memberid,ordercode,orderscore,scoreprice,scoretype from DB_Order where orderid=" + this.GridView1.DataKeys[i].Value.ToString() + "";
-                    System.Data.DataTable table = access.GreatDs(sqlstr).Tables[0];
+                    DataTable table = access.GreatDs(sqlstr).Tables[0];
                     if ((table.Rows.Count > 0) && (table.Rows[0]["scoretype"].ToString() == "0"))
                     {
                         sqlstr = "Update DB_Member set score1=score1+" + (Convert.ToInt32(table.Rows[0]["orderscore"]) - Convert.ToInt32(table.Rows[0]["scoreprice"])) + ",score2=score2-" + Convert.ToInt32(table.Rows[0]["scoreprice"]) + ",score3=score3+" + Convert.ToInt32(table.Rows[0]["orderscore"]) + " where memberid=" + table.Rows[0][0].ToString();

@@ -20,8 +20,7 @@ public partial class priretra_order_order_add : System.Web.UI.Page
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         string sql = "select * from DB_Member where memberlogin='" + re.replace(keyname.Value) + "'";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             foreach (DataRow dr in dt.Rows)

@@ -53,8 +53,7 @@ public partial class priretra_order_order_add01 : Page
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         string productSql = "select * from DB_Shoppro where (proname='" + re.replace(this.keyname.Value) + "' or procode='" + re.replace(this.keyname.Value) + "') and languages=" + info.languages("") + "";
-        System.Data.DataTable table = new System.Data.DataTable();
-        table = access.GreatDs(productSql).Tables[0];
+        DataTable table = access.GreatDs(productSql).Tables[0];
         if (table.Rows.Count > 0)
         {
             foreach (DataRow row in table.Rows)
@@ -64,15 +63,13 @@ public partial class priretra_order_order_add01 : Page
             this.proname.Text = table.Rows[0]["proname"].ToString();
             this.procode.Text = table.Rows[0]["procode"].ToString();
             string classSql = "select * from DB_Productclass where classid=" + table.Rows[0]["typeid"].ToString() + "";
-            System.Data.DataTable classTable = new System.Data.DataTable();
-            classTable = access.GreatDs(classSql).Tables[0];
+            DataTable classTable = access.GreatDs(classSql).Tables[0];
             if (classTable.Rows.Count > 0)
             {
                 this.typeid.Text = classTable.Rows[0]["classname"].ToString();
             }
             string brandSql = "select * from DB_Pinpai where pinpaiid=" + table.Rows[0]["propinpai"].ToString() + "";
-            System.Data.DataTable brandTable = new System.Data.DataTable();
-            brandTable = access.GreatDs(brandSql).Tables[0];
+            DataTable brandTable = access.GreatDs(brandSql).Tables[0];
             if (brandTable.Rows.Count > 0)
             {
                 this.propinpai.Text = brandTable.Rows[0]["pinpainame"].ToString();
@@ -80,8 +77,7 @@ public partial class priretra_order_order_add01 : Page
             this.price.Items.Add(new ListItem("市场价 [" + table.Rows[0]["proprice3"].ToString() + "]", table.Rows[0]["proprice3"].ToString()));
             this.price.Items.Add(new ListItem("本店价 [" + table.Rows[0]["proprice1"].ToString() + "]", table.Rows[0]["proprice1"].ToString()));
             string rankSql = "select DB_Memberank.rank,DB_Memberank.rankid,DB_Memberprice.price from DB_Memberank,DB_Memberprice where DB_Memberprice.rankid=DB_Memberank.rankid and DB_Memberprice.productid=" + table.Rows[0]["proid"].ToString() + "";
-            System.Data.DataTable rankTable = new System.Data.DataTable();
-            rankTable = access.GreatDs(rankSql).Tables[0];
+            DataTable rankTable = access.GreatDs(rankSql).Tables[0];
             if (rankTable.Rows.Count > 0)
             {
                 this.price.Items.Add(new ListItem(rankTable.Rows[0]["rank"].ToString() + " [" + rankTable.Rows[0]["price"].ToString() + "]", rankTable.Rows[0]["price"].ToString()));
@@ -94,8 +90,7 @@ public partial class priretra_order_order_add01 : Page
     {
         decimal total = 0M;
         string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false and DB_Car.memberid=" + this.memberid;
-        System.Data.DataTable table = new System.Data.DataTable();
-        table = access.GreatDs(sqlstr).Tables[0];
+        DataTable table = access.GreatDs(sqlstr).Tables[0];
         if (table.Rows.Count > 0)
         {
             foreach (DataRow row in table.Rows)
@@ -123,8 +118,7 @@ public partial class priretra_order_order_add01 : Page
     {
         if ((e.Row.RowType == DataControlRowType.Header) || (e.Row.RowType == DataControlRowType.DataRow))
         {
-            CheckBox selectBox = new CheckBox();
-            selectBox = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox selectBox = (CheckBox)e.Row.FindControl("CheckBox1");
             if (selectBox != null)
             {
                 if (e.Row.RowType == DataControlRowType.DataRow)
@@ -205,8 +199,7 @@ public partial class priretra_order_order_add01 : Page
     protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
         string sqlstr = "select DB_Car.carid,DB_Car.pronum,DB_Car.price,DB_Car.contents,DB_Shoppro.*  from DB_Car inner join DB_Shoppro on DB_Car.productid=DB_Shoppro.proid where DB_Car.state=false and DB_Car.temp=0 and DB_Car.flag=false and DB_Car.memberid=" + this.memberid;
-        System.Data.DataTable table = new System.Data.DataTable();
-        table = access.GreatDs(sqlstr).Tables[0];
+        DataTable table = access.GreatDs(sqlstr).Tables[0];
         if (table.Rows.Count > 0)
         {
             foreach (DataRow row in table.Rows)

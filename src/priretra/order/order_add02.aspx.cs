@@ -36,8 +36,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
     private void upbind()
     {
         string sql = "select * from DB_Member where memberid=" + SafeNumber(Request.QueryString["memberaddid"]) + "";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             cname.Value = dt.Rows[0]["membername"].ToString();
@@ -51,8 +50,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
     private void Bind()
     {
         string sqlm = "select * from DB_Member where memberid=" + SafeNumber(Request.QueryString["memberid"]) + "";
-        DataTable dtm = new DataTable();
-        dtm = access.GreatDs(sqlm).Tables[0];
+        DataTable dtm = access.GreatDs(sqlm).Tables[0];
         if (dtm.Rows.Count > 0)
         {
             foreach (DataRow drm in dtm.Rows)
@@ -63,8 +61,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
 
         //配送
         string sql3 = "select shippingid,shippingname,shippingpay from DB_Shipping where flag=1";
-        DataTable dt3 = new DataTable();
-        dt3 = access.GreatDs(sql3).Tables[0];
+        DataTable dt3 = access.GreatDs(sql3).Tables[0];
         if (dt3.Rows.Count > 0)
         {
             foreach (DataRow dr3 in dt3.Rows)
@@ -79,8 +76,7 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
         if (Request.QueryString["memberid"] != null || Request.QueryString["temp"] != null || Request.QueryString["totals"] != null)
         {
             string sql1 = "select * from DB_Order order by orderid desc";
-            DataTable dt = new DataTable();
-            dt = access.GreatDs(sql1).Tables[0];
+            DataTable dt = access.GreatDs(sql1).Tables[0];
             int sj;//订单流水号
             if (dt.Rows.Count > 0)
             {

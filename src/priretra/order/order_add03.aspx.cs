@@ -34,7 +34,7 @@ public partial class priretra_order_order_add03 : Page
         {
             sql = "select payid,payname,paycontent,pay from DB_Pay where payauthor='在线支付' and flag=1";
         }
-        System.Data.DataTable table = access.GreatDs(sql).Tables[0];
+        DataTable table = access.GreatDs(sql).Tables[0];
         if (table.Rows.Count > 0)
         {
             foreach (DataRow row in table.Rows)

@@ -57,14 +57,12 @@ public partial class priretra_order_order_add04:System.Web.UI.Page
     {
         if ((e.Item.ItemType == ListItemType.Item) || (e.Item.ItemType == ListItemType.AlternatingItem))
         {
-            RadioButton rb = (RadioButton)e.Item.FindControl("rbttruck");
             string check = "0";
             int j = 0;
             //让DataList中的rbt为true
             for (int i = 0; i < DataList1.Items.Count; i++)
             {
                 RadioButton rbt = (RadioButton)DataList1.Items[i].FindControl("rbttruck");
-                RadioButton rbt1 = (RadioButton)DataList1.Items[j].FindControl("rbttruck");
                 if (rbt.Checked == true)
                 {
                     check = "1";

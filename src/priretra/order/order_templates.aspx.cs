@@ -25,8 +25,7 @@ public partial class priretra_order_order_templates : System.Web.UI.Page
     private void upbind()
     {
         string str = "select * from DB_Shopconfig where shopid=1";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(str).Tables[0];
+        DataTable dt = access.GreatDs(str).Tables[0];
         FCKeditor1.Value = dt.Rows[0]["ordercopy"].ToString();
     }
 

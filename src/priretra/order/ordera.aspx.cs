@@ -44,16 +44,14 @@ public partial class priretra_order_ordera :System.Web.UI.Page
     {
         //打印状态设定====================
         string sql11 = "select * from DB_Shopconfig where shopid=1";
-        DataTable dt11 = new DataTable();
-        dt11 = access.GreatDs(sql11).Tables[0];
+        DataTable dt11 = access.GreatDs(sql11).Tables[0];
         if (dt11.Rows.Count > 0)
         {
             dt11.Rows[0]["ordercopy"].ToString();
         }
         string sj = re.replace(SafeNumber(Request.QueryString["oid"]));
         string sql = "select * from DB_order where orderid in (" + sj + ")";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             memberid.Text = dt.Rows[0]["cname"].ToString();
@@ -68,7 +66,7 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                 {
                     foreach (DataRow dr1 in dt1.Rows)
                     {
-                        sumprice = System.Convert.ToString(System.Convert.ToDecimal(sumprice) + System.Convert.ToDecimal(dr1["sumprice"]));
+                        sumprice = Convert.ToString(Convert.ToDecimal(sumprice) + Convert.ToDecimal(dr1["sumprice"]));
 
                         //拼接商品信息
                         carmsg += "<tr bgcolor='#ffffff'>";
@@ -82,12 +80,10 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                 }
                 ordertime.Text = dr["ordertime"].ToString();
                 string sql2 = "select * from DB_member where memberid=" + dr["memberid"].ToString() + "";
-                DataTable dt2 = new DataTable();
-                dt2 = access.GreatDs(sql2).Tables[0];
+                DataTable dt2 = access.GreatDs(sql2).Tables[0];
 
                 string sql3 = "select * from DB_Pay where payid=" + dr["pay"].ToString() + "";
-                DataTable dt3 = new DataTable();
-                dt3 = access.GreatDs(sql3).Tables[0];
+                DataTable dt3 = access.GreatDs(sql3).Tables[0];
                 if (dt3.Rows.Count > 0)
                 {
                     pay.Text = dt3.Rows[0]["payauthor"].ToString() + " " + dt3.Rows[0]["payname"].ToString();
@@ -98,8 +94,7 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                 }
 
                 string sql4 = "select * from DB_Shipping where shippingid=" + dr["ship"].ToString() + "";
-                DataTable dt4 = new DataTable();
-                dt4 = access.GreatDs(sql4).Tables[0];
+                DataTable dt4 = access.GreatDs(sql4).Tables[0];
                 if (dt4.Rows.Count > 0)
                 {
                     ship.Text = dt4.Rows[0]["shippingname"].ToString();
@@ -140,7 +135,7 @@ public partial class priretra_order_ordera :System.Web.UI.Page
                         shiptime.Text = "";
                     }
                 }
-                totalprice = System.Convert.ToString(System.Convert.ToDecimal(sumprice) + System.Convert.ToDecimal(payprice) + System.Convert.ToDecimal(shiprice) - System.Convert.ToDecimal(cardprice) - System.Convert.ToDecimal(scoreprice));
+                totalprice = Convert.ToString(Convert.ToDecimal(sumprice) + Convert.ToDecimal(payprice) + Convert.ToDecimal(shiprice) - Convert.ToDecimal(cardprice) - Convert.ToDecimal(scoreprice));
                 times.Text = DateTime.Now.ToString();
             }
         }

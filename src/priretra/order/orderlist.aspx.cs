@@ -101,8 +101,7 @@ public partial class priretra_order_orderlist : System.Web.UI.Page
             strsql = Sqlsort;
         }
 
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(strsql).Tables[0];
+        DataTable dt = access.GreatDs(strsql).Tables[0];
         this.GridView1.DataSource = dt.DefaultView;
         this.GridView1.DataBind();  //执行一次数据绑定,页面显示数据
         this.LblCurrentIndex.Text = "当前第 " + (this.GridView1.PageIndex + 1).ToString() + "页";
@@ -151,8 +150,7 @@ public partial class priretra_order_orderlist : System.Web.UI.Page
     {
         if (e.Row.RowType == DataControlRowType.Header || e.Row.RowType == DataControlRowType.DataRow)
         {
-            CheckBox c1 = new CheckBox();
-            c1 = (CheckBox)e.Row.FindControl("CheckBox1");
+            CheckBox c1 = (CheckBox)e.Row.FindControl("CheckBox1");
 
             if (c1 != null)
             {
@@ -161,8 +159,7 @@ public partial class priretra_order_orderlist : System.Web.UI.Page
                     e.Row.Cells[1].Width = 80;
 
                     String strsql = "select payauthor from DB_Pay where payid=" + e.Row.Cells[4].Text + "";
-                    DataTable dt1 = new DataTable();
-                    dt1 = access.GreatDs(strsql).Tables[0];
+                    DataTable dt1 = access.GreatDs(strsql).Tables[0];
                     if (dt1.Rows.Count > 0)
                     {
                         e.Row.Cells[4].Text = dt1.Rows[0][0].ToString();

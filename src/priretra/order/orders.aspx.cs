@@ -43,8 +43,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
     private void Bind()
     {
         string sql = "select * from DB_order where orderid=" + oid + "";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(sql).Tables[0];
+        DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {
             ordercode.Text = dt.Rows[0]["ordercode"].ToString();
@@ -52,8 +51,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
             states1.Value = dt.Rows[0]["states"].ToString();
             contents.Text = dt.Rows[0]["content1"].ToString();
             string sqlpay = "select * from DB_Pay where payid=" + dt.Rows[0]["pay"].ToString() + "";
-            DataTable dtpay = new DataTable();
-            dtpay = access.GreatDs(sqlpay).Tables[0];
+            DataTable dtpay = access.GreatDs(sqlpay).Tables[0];
             if (dtpay.Rows.Count > 0)
             {
                 pay.Text = dtpay.Rows[0]["payname"].ToString();
@@ -73,8 +71,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
             if (dt.Rows[0]["cardid"].ToString() != "0" && dt.Rows[0]["cardprice"].ToString() != "0")
             {
                 string sqlcard = "select cardcode from DB_Card where cardid=" + dt.Rows[0]["cardid"].ToString() + "";
-                DataTable dtcard = new DataTable();
-                dtcard = access.GreatDs(sqlcard).Tables[0];
+                DataTable dtcard = access.GreatDs(sqlcard).Tables[0];
                 if (dtcard.Rows.Count > 0)
                 {
                     shiptime.Text = "优惠卡卡号：" + dtcard.Rows[0]["cardcode"].ToString() + " 支付金额：" + dt.Rows[0]["cardprice"].ToString();
@@ -87,8 +84,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
             }
 
             string sqlship = "select * from DB_Shipping where shippingid=" + dt.Rows[0]["ship"].ToString() + "";
-            DataTable dtship = new DataTable();
-            dtship = access.GreatDs(sqlship).Tables[0];
+            DataTable dtship = access.GreatDs(sqlship).Tables[0];
             if (dtship.Rows.Count > 0)
             {
                 ship.Text = dtship.Rows[0]["shippingname"].ToString();
@@ -171,8 +167,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         string str = "select * from DB_order where orderid<" + oid + " order by orderid desc";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(str).Tables[0];
+        DataTable dt = access.GreatDs(str).Tables[0];
         if (dt.Rows.Count > 0)
         {
             Response.Redirect("orders.aspx?oid=" + dt.Rows[0]["orderid"].ToString() + "");
@@ -187,8 +182,7 @@ public partial class priretra_order_orders : System.Web.UI.Page
     protected void ImageButton2_Click(object sender, ImageClickEventArgs e)
     {
         string str = "select * from DB_order where orderid>" + oid + " order by orderid asc";
-        DataTable dt = new DataTable();
-        dt = access.GreatDs(str).Tables[0];
+        DataTable dt = access.GreatDs(str).Tables[0];
         if (dt.Rows.Count > 0)
         {
             Response.Redirect("orders.aspx?oid=" + dt.Rows[0]["orderid"].ToString() + "");

@@ -77,26 +77,26 @@ public partial class priretra_order_order_add02 : System.Web.UI.Page
         {
             string sql1 = "select * from DB_Order order by orderid desc";
             DataTable dt = access.GreatDs(sql1).Tables[0];
-            int sj;//订单流水号
+            int orderid;//订单流水号
             if (dt.Rows.Count > 0)
             {
-                sj = (int)dt.Rows[0]["orderid"] + 1;//返回流水号
+                orderid = (int)dt.Rows[0]["orderid"] + 1;//返回流水号
             }
             else
             {
-                sj = 1;
+                orderid = 1;
             }
             DateTime dtime = System.DateTime.Now;
             string dtimes = dtime.ToShortDateString();
-            string ordercode = dtimes.Replace("-", "") + sj + "";//订单号
-            string sql = "insert into DB_Order (orderid,ordercode,memberid,ordertime,cname,cname1,email1,address1,post1,tel1,phone1,totalprice,languages,ship) values ("+ sj + ",'"+ ordercode + "',"+SafeNumber(Request.QueryString["memberid"].ToString())+",'"+System.DateTime.Now+"','"+ re.replace(cname.Value) +"','"+ re.replace(cname.Value) +"','"+ re.replace(email.Value) +"','"+ re.replace(address.Value) +"','"+ re.replace(post.Value) +"','"+ re.replace(tel.Value) +"','"+ re.replace(phone.Value) +"',"+ SafeNumber(Request.QueryString["totals"]) +","+ info.languages("") +","+ SafeNumber(Request.Form["ship"]) +")";
+            string ordercode = dtimes.Replace("-", "") + orderid + "";//订单号
+            string sql = "insert into DB_Order (orderid,ordercode,memberid,ordertime,cname,cname1,email1,address1,post1,tel1,phone1,totalprice,languages,ship) values ("+ orderid + ",'"+ ordercode + "',"+SafeNumber(Request.QueryString["memberid"].ToString())+",'"+System.DateTime.Now+"','"+ re.replace(cname.Value) +"','"+ re.replace(cname.Value) +"','"+ re.replace(email.Value) +"','"+ re.replace(address.Value) +"','"+ re.replace(post.Value) +"','"+ re.replace(tel.Value) +"','"+ re.replace(phone.Value) +"',"+ SafeNumber(Request.QueryString["totals"]) +","+ info.languages("") +","+ SafeNumber(Request.Form["ship"]) +")";
 
             access.DoSql(sql);
-            string sql2 = "update DB_Car set flag=1,orderid=" + sj + "  where carid in(" + SafeNumber(Request.QueryString["carid"]) + ")";
+            string sql2 = "update DB_Car set flag=1,orderid=" + orderid + "  where carid in(" + SafeNumber(Request.QueryString["carid"]) + ")";
             access.DoSql(sql2);
             Session["shippingid"] = SafeNumber(Request.Form["ship"]);
             Session.Remove("cardid");
-            Response.Write("<script>window.location.href='order_add03.aspx?orderid=" + sj + "&pay=" + HttpUtility.JavaScriptStringEncode(Request.Form["pay"]) + "';</script>");
+            Response.Write("<script>window.location.href='order_add03.aspx?orderid=" + orderid + "&pay=" + HttpUtility.JavaScriptStringEncode(Request.Form["pay"]) + "';</script>");
             Response.End();
         }
         else

@@ -43,14 +43,14 @@ public partial class priretra_order_ordera :System.Web.UI.Page
     private void Bind()
     {
         //打印状态设定====================
-        string sql11 = "select * from DB_Shopconfig where shopid=1";
-        DataTable dt11 = access.GreatDs(sql11).Tables[0];
-        if (dt11.Rows.Count > 0)
+        string sqlconfig = "select * from DB_Shopconfig where shopid=1";
+        DataTable dtconfig = access.GreatDs(sqlconfig).Tables[0];
+        if (dtconfig.Rows.Count > 0)
         {
-            dt11.Rows[0]["ordercopy"].ToString();
+            dtconfig.Rows[0]["ordercopy"].ToString();
         }
-        string sj = re.replace(SafeNumber(Request.QueryString["oid"]));
-        string sql = "select * from DB_order where orderid in (" + sj + ")";
+        string orderids = re.replace(SafeNumber(Request.QueryString["oid"]));
+        string sql = "select * from DB_order where orderid in (" + orderids + ")";
         DataTable dt = access.GreatDs(sql).Tables[0];
         if (dt.Rows.Count > 0)
         {

@@ -54,8 +54,12 @@ public partial class priretra_order_order_add03 : Page
         if (long.TryParse(Request.Form["pay"], out payId) && long.TryParse(Request.QueryString["orderid"], out orderId))
         {
             access.DoSql("update DB_Order set pay=" + payId.ToString() + " where orderid=" + orderId.ToString() + "");
+            Response.Write("<script language=javascript>alert('添加成功!');window.location.href='order.aspx';</script>");
         }
-        Response.Write("<script language=javascript>alert('添加成功!');window.location.href='order.aspx';</script>");
+        else
+        {
+            Response.Write("<script language=javascript>alert('请选择支付方式！');window.history.go(-1);</script>");
+        }
         Response.End();
     }
 
